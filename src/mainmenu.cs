@@ -24,7 +24,7 @@ public class mainmenu : MonoBehaviour
         }
         StartMenuObjects();
         // Resets the vehicle choice to the first vehicle each time the menu opens.
-        GameManager.Instance.VehicleSelect = 0;
+        GameManager.Instance.carNmbr = 0;
         Screen.fullScreen = false;
         
     }
