@@ -12,6 +12,7 @@ public static class Scenes
     {
         Engine.AddScene("1Mainmenu", Mainmenu);
         Engine.AddScene("2Selection", Selection);
+        Engine.AddScene("3Washing", Washing);
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -54,6 +55,55 @@ public static class Scenes
         return Make(name, parent).AddComponent<AudioSource>();
     }
 
+    // The objects that every task scene shares. The car starts off screen to the left and drives in
+    // to x -0.06; the Next button waits off screen to the right.
+    static T Task<T>(int indicators) where T : MonoBehaviour, new()
+    {
+        GameObject controller = Make("Controller");
+        T script = controller.AddComponent<T>();
+        GameObject cars = Make("Cars", null, -12f, 0);
+        for (int i = 1; i <= Scenes.cars; i++)
+        {
+            Hidden(Sprite("Car" + i, cars));
+        }
+        GameObject particles = Make("FinalParticles");
+        for (int i = 1; i <= 3; i++)
+        {
+            Make("Particles" + i, particles).AddComponent<ParticleSystem>();
+        }
+        Sound("ParSound");
+        Sound("CarSound").Play();
+        GameObject taskSounds = Make("TaskSounds");
+        for (int i = 1; i <= 4; i++)
+        {
+            Sound("TaskSound" + i, taskSounds);
+        }
+        GameObject indicatorList = Make("Indicators");
+        for (int i = 1; i <= indicators; i++)
+        {
+            Hidden(Sprite("Indicator" + i, indicatorList, -5f, 2f - i));
+        }
+        Sound("TouchSound");
+        Button("NextBtn", null, 12f, -1.05f, controller, "OnNextBtn");
+        return script;
+    }
+
+    static GameObject Board(GameObject controller)
+    {
+        return Button("Board", null, -6f, 3f, controller, "BoardClick", 0, false);
+    }
+
+    // A few sprites over the car, all at the same alpha.
+    static GameObject Layer(string name, float alpha)
+    {
+        GameObject layer = Make(name);
+        for (int i = 1; i <= 3; i++)
+        {
+            Sprite(name + i, layer, -3f + 2f * i, 0, alpha);
+        }
+        return layer;
+    }
+
     static void Mainmenu()
     {
         GameObject controller = Make("Controller");
@@ -81,5 +131,25 @@ public static class Scenes
             Button("Car" + i, null, -5f + 5f * (i - 1), 0, controller, "CarClick", i);
         }
         Make("Ring", null, 0, 3.5f).AddComponent<startRotate>();
+    }
+
+    static void Washing()
+    {
+        SaloonObj saloon = Task<SaloonObj>(1);
+        GameObject controller = saloon.gameObject;
+        saloon.Board = Board(controller);
+        GameObject buttons = Make("Buttons", null, 0, -4.43f);
+        Button("WaterBtn", buttons, -2f, 0, controller, "WaterBtnClick", 0, false);
+        Button("SpongeBtn", buttons, 0, 0, controller, "SpongeBtnClick", 0, false);
+        Button("CleanerBtn", buttons, 2f, 0, controller, "CleanerBtnClick", 0, false);
+        GameObject shower = Sprite("Shower", null, 6f, -2.1142f);
+        Hidden(Make("Spray", shower));
+        GameObject sponge = Sprite("Sponge", null, 6f, 0.5f);
+        GameObject cleaner = Sprite("Cleaner", null, 6f, -3.3f);
+        saloon.Drag = new GameObject[] { shower, sponge, shower, cleaner };
+        Layer("Drops", 0);
+        Layer("Soap", 0);
+        Sound("SpraySound");
+        Sound("RubSound");
     }
 }

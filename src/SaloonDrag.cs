@@ -165,6 +165,25 @@ public class SaloonDrag : MonoBehaviour
                     SaloonObj.next = true;
                 }
             }
+            else if (transform.name == "Sponge" && posState == 0)
+            {
+                if (GameManager.Instance.SoapVal < 1.0f)
+                {
+                    // Soap goes on at 0.2 per second, the rate at which the shower rinses it off.
+                    GameManager.Instance.SoapVal += (0.2f) * Time.deltaTime;
+                    for (int j = 0; j < GameObject.Find("Soap").transform.childCount; j++)
+                    {
+                        GameObject.Find("Soap").transform.GetChild(j).GetComponent<tk2dSprite>().color = new Color(1.0f, 1.0f, 1.0f, GameManager.Instance.SoapVal);
+                    }
+                }
+                else
+                {
+                    // The second shower pass finds the soap and rinses it off.
+                    OnEnableFalse();
+                    GameObject.Find("WaterBtn").GetComponent<tk2dButton>().enabled = true;
+                    GameObject.Find("WaterBtn").AddComponent<ScaleBtnEffect>();
+                }
+            }
         }
         else
         {
