@@ -113,9 +113,9 @@ public static class Program
         foreach (KeyValuePair<string, string> item in now)
         {
             string before;
-            if (seen.TryGetValue(item.Key, out before) && before != item.Value && Change(item.Key, item.Value) != null)
+            if (seen.TryGetValue(item.Key, out before) && before != item.Value)
             {
-                Console.WriteLine(Change(item.Key, item.Value));
+                Console.WriteLine(Change(item.Key, before, item.Value));
             }
         }
         seen = now;
@@ -126,16 +126,20 @@ public static class Program
         }
     }
 
-    static string Change(string key, string value)
+    static string Change(string key, string before, string value)
     {
         string what = key.Substring(key.LastIndexOf('|') + 1);
         string path = key.Substring(key.IndexOf('|') + 1, key.LastIndexOf('|') - key.IndexOf('|') - 1);
         switch (what)
         {
-            case "plays":
-                return path + ": sound starts";
-            case "playing":
-                return value == "False" ? path + ": sound stops" : null;
+            case "sound":
+                // The value is the number of plays, then whether it plays now.
+                bool playing = value.EndsWith("True");
+                if (before.Split(' ')[0] == value.Split(' ')[0])
+                {
+                    return path + ": sound stops";
+                }
+                return path + (playing ? ": sound starts" : ": sound starts and stops");
             case "particles":
                 return path + ": particles play";
             case "value":
@@ -166,8 +170,7 @@ public static class Program
             AudioSource sound = o.GetComponent<AudioSource>();
             if (sound)
             {
-                state[key + "plays"] = sound.plays.ToString();
-                state[key + "playing"] = sound.isPlaying.ToString();
+                state[key + "sound"] = sound.plays + " " + sound.isPlaying;
             }
             ParticleSystem particles = o.GetComponent<ParticleSystem>();
             if (particles)

@@ -13,6 +13,7 @@ public static class Scenes
         Engine.AddScene("1Mainmenu", Mainmenu);
         Engine.AddScene("2Selection", Selection);
         Engine.AddScene("3Washing", Washing);
+        Engine.AddScene("InteriorRepair", InteriorRepair);
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -151,5 +152,41 @@ public static class Scenes
         Layer("Soap", 0);
         Sound("SpraySound");
         Sound("RubSound");
+    }
+
+    public static readonly string[] trash = { "Can", "Cup", "Paper", "Bottle", "Box" };
+
+    static void InteriorRepair()
+    {
+        InteriorRepairObj interior = Task<InteriorRepairObj>(2);
+        GameObject controller = interior.gameObject;
+        interior.Board = Board(controller);
+        GameObject cleanSce = interior.CleanSce = Hidden(Make("CleanSce"));
+        cleanSce.transform.localScale = new Vector3(0, 0);
+        GameObject trashClean = Make("TrashClean", cleanSce);
+        GameObject basket = Make("Basket", trashClean, 5f, -1f);
+        interior.Drag = new GameObject[trash.Length];
+        for (int i = 0; i < trash.Length; i++)
+        {
+            interior.Drag[i] = Sprite(trash[i], trashClean, -5f + 1.5f * i, 2.5f);
+            Sprite("P" + trash[i], basket, -1f + 0.5f * i, 1.5f, 0);
+        }
+        Sprite("ScreDiv", cleanSce, 4f, -6f);
+        Button("PScreDiv", cleanSce, -1.5f, 1.5f, controller, "ScreDivClick", 0, false).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+        Sprite("Needle", cleanSce, 5f, 1.5f, 0.4f);
+        GameObject needle = Button("PNeedle", cleanSce, -1.7f, -0.585f, controller, "NeedleClick", 0, false);
+        needle.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+        needle.AddComponent<MeshRenderer>();
+        Hidden(Make("Thread", needle));
+        Make("SeatCracked", cleanSce, -2.7f, -0.585f).AddComponent<tk2dClippedSprite>();
+        // The solder gun's rectangle is around BrustTarns, at world (-1.475, -0.58).
+        GameObject tapeRepair = interior.TapeRepair = Hidden(Make("TapeRepair", cleanSce, 0, -0.58f));
+        tapeRepair.transform.localScale = new Vector3(0, 0);
+        Sprite("BrustTarns", tapeRepair, -1.475f, 0);
+        Sprite("PTransistor", tapeRepair, -1.475f, 0, 0);
+        Sprite("Transistor", tapeRepair, 2f, 1.5f);
+        Hidden(Make("Spark", Sprite("SoldGun", tapeRepair, 3.5f, 1.5f)));
+        Sound("SoldSound");
+        Sound("StichSound");
     }
 }
