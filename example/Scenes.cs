@@ -14,6 +14,8 @@ public static class Scenes
         Engine.AddScene("2Selection", Selection);
         Engine.AddScene("3Washing", Washing);
         Engine.AddScene("InteriorRepair", InteriorRepair);
+        Engine.AddScene("7MirrorRepairing", MirrorRepairing);
+        Engine.AddScene("8TyreRepair", TyreRepair);
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -188,5 +190,39 @@ public static class Scenes
         Hidden(Make("Spark", Sprite("SoldGun", tapeRepair, 3.5f, 1.5f)));
         Sound("SoldSound");
         Sound("StichSound");
+    }
+
+    static void MirrorRepairing()
+    {
+        MirrorObj mirror = Task<MirrorObj>(1);
+        GameObject cars = GameObject.Find("Cars");
+        Button("MirrBreak", cars, -3.5f, 1f, mirror.gameObject, "mirrBreakClick", 0, false);
+        GameObject drager = Make("Drager", null, 4f, -6f);
+        for (int i = 1; i <= Scenes.cars; i++)
+        {
+            Hidden(Sprite("Mirror" + i, drager));
+            Make("PMirror" + i, cars.transform.GetChild(i - 1).gameObject, -3.5f, 1f).AddComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+        }
+    }
+
+    static void TyreRepair()
+    {
+        RepairTyreObj repair = Task<RepairTyreObj>(1);
+        repair.Board = Board(repair.gameObject);
+        Transform cars = GameObject.Find("Cars").transform;
+        for (int i = 0; i < cars.childCount; i++)
+        {
+            Make("FrontWheel", cars.GetChild(i).gameObject, 2.3f, -1.2f).AddComponent<PTyreRotate>();
+            Make("BackWheel", cars.GetChild(i).gameObject, -2.3f, -1.2f).AddComponent<PTyreRotate>();
+        }
+        GameObject panel = repair.TyreRepair = Hidden(Make("TyreRepair"));
+        panel.transform.localScale = new Vector3(0, 0);
+        TyreRepairObj tyre = panel.AddComponent<TyreRepairObj>();
+        tyre.enabled = false;
+        GameObject gun = Hidden(Sprite("Gun", panel, 3f, -1.5f));
+        gun.AddComponent<heaterCol>();
+        tyre.Drag = new GameObject[] { gun };
+        Sprite("PPuncture", panel, -1f, 0).AddComponent<BoxCollider>().isTrigger = true;
+        Sound("SteamSound");
     }
 }
