@@ -16,6 +16,10 @@ public static class Scenes
         Engine.AddScene("InteriorRepair", InteriorRepair);
         Engine.AddScene("7MirrorRepairing", MirrorRepairing);
         Engine.AddScene("8TyreRepair", TyreRepair);
+        Engine.AddScene("9FrontsLight", FrontsLight);
+        Engine.AddScene("10TopLight", TopLight);
+        Engine.AddScene("11Stickers", Stickers);
+        Engine.AddScene("13Bumper", Bumper);
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -224,5 +228,70 @@ public static class Scenes
         tyre.Drag = new GameObject[] { gun };
         Sprite("PPuncture", panel, -1f, 0).AddComponent<BoxCollider>().isTrigger = true;
         Sound("SteamSound");
+    }
+
+    // A choice of parts on the car, all hidden until picked.
+    static void Parts(string group, string part)
+    {
+        GameObject parts = Make(group, GameObject.Find("Cars"));
+        for (int i = 1; i <= 3; i++)
+        {
+            Hidden(Sprite(part + i, parts));
+        }
+    }
+
+    // A bar waiting below the screen, its buttons passing 1, 2, 3 to the handler.
+    static void Bar(string name, string button, float x, GameObject controller, string message)
+    {
+        GameObject bar = Make(name, null, x, -4.43f);
+        for (int i = 1; i <= 3; i++)
+        {
+            Button(button + i, bar, -3f + 3f * (i - 1), 0, controller, message, i, false);
+        }
+    }
+
+    static void FrontsLight()
+    {
+        FrontsLightObj lights = Task<FrontsLightObj>(1);
+        lights.Board = Board(lights.gameObject);
+        Make("Canvas").AddComponent<ShowImage>().image = Hidden(Make("Image", GameObject.Find("Canvas")));
+        Bar("FrontBar", "FrontBtn", 0, lights.gameObject, "FrontLightClick");
+        Bar("BackBar", "BackBtn", 1.5f, lights.gameObject, "BackLightClick");
+        Parts("FrontsLight", "FrontLight");
+        Parts("BackLights", "BackLight");
+    }
+
+    static void TopLight()
+    {
+        TopLightObj top = Task<TopLightObj>(1);
+        top.Board = Board(top.gameObject);
+        Bar("TopBar", "TopBtn", 0, top.gameObject, "TopLightClick");
+        Parts("FrontsLight", "FrontLight");
+        Parts("BackLights", "BackLight");
+        Parts("TopLights", "TopLight");
+    }
+
+    static void Stickers()
+    {
+        StickersObj stickers = Task<StickersObj>(1);
+        stickers.Board = Board(stickers.gameObject);
+        Bar("StickersBar", "StickerBtn", 0, stickers.gameObject, "StickersClick");
+        Parts("FrontsLight", "FrontLight");
+        Parts("BackLights", "BackLight");
+        Parts("TopLights", "TopLight");
+        Parts("Stickers", "Sticker");
+    }
+
+    static void Bumper()
+    {
+        BumperObj bumper = Task<BumperObj>(1);
+        bumper.Board = Board(bumper.gameObject);
+        Bar("BumperBar", "BumperBtn", 0, bumper.gameObject, "StickersClick");
+        Parts("FrontsLight", "FrontLight");
+        Parts("BackLights", "BackLight");
+        Parts("TopLights", "TopLight");
+        Parts("Stickers", "Sticker");
+        Parts("Tyres", "Tyre");
+        Parts("Bumpers", "Bumper");
     }
 }
