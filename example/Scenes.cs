@@ -230,13 +230,22 @@ public static class Scenes
         Sound("SteamSound");
     }
 
-    // A choice of parts on the car, all hidden until picked.
-    static void Parts(string group, string part)
+    // The choices of parts on the car, in the order of their scenes, all hidden until picked.
+    static readonly string[,] parts =
     {
-        GameObject parts = Make(group, GameObject.Find("Cars"));
-        for (int i = 1; i <= 3; i++)
+        { "FrontsLight", "FrontLight" }, { "BackLights", "BackLight" }, { "TopLights", "TopLight" },
+        { "Stickers", "Sticker" }, { "Tyres", "Tyre" }, { "Bumpers", "Bumper" }
+    };
+
+    static void Parts(int groups)
+    {
+        for (int g = 0; g < groups; g++)
         {
-            Hidden(Sprite(part + i, parts));
+            GameObject group = Make(parts[g, 0], GameObject.Find("Cars"));
+            for (int i = 1; i <= 3; i++)
+            {
+                Hidden(Sprite(parts[g, 1] + i, group));
+            }
         }
     }
 
@@ -257,8 +266,7 @@ public static class Scenes
         Make("Canvas").AddComponent<ShowImage>().image = Hidden(Make("Image", GameObject.Find("Canvas")));
         Bar("FrontBar", "FrontBtn", 0, lights.gameObject, "FrontLightClick");
         Bar("BackBar", "BackBtn", 1.5f, lights.gameObject, "BackLightClick");
-        Parts("FrontsLight", "FrontLight");
-        Parts("BackLights", "BackLight");
+        Parts(2);
     }
 
     static void TopLight()
@@ -266,9 +274,7 @@ public static class Scenes
         TopLightObj top = Task<TopLightObj>(1);
         top.Board = Board(top.gameObject);
         Bar("TopBar", "TopBtn", 0, top.gameObject, "TopLightClick");
-        Parts("FrontsLight", "FrontLight");
-        Parts("BackLights", "BackLight");
-        Parts("TopLights", "TopLight");
+        Parts(3);
     }
 
     static void Stickers()
@@ -276,10 +282,7 @@ public static class Scenes
         StickersObj stickers = Task<StickersObj>(1);
         stickers.Board = Board(stickers.gameObject);
         Bar("StickersBar", "StickerBtn", 0, stickers.gameObject, "StickersClick");
-        Parts("FrontsLight", "FrontLight");
-        Parts("BackLights", "BackLight");
-        Parts("TopLights", "TopLight");
-        Parts("Stickers", "Sticker");
+        Parts(4);
     }
 
     static void Bumper()
@@ -287,11 +290,6 @@ public static class Scenes
         BumperObj bumper = Task<BumperObj>(1);
         bumper.Board = Board(bumper.gameObject);
         Bar("BumperBar", "BumperBtn", 0, bumper.gameObject, "StickersClick");
-        Parts("FrontsLight", "FrontLight");
-        Parts("BackLights", "BackLight");
-        Parts("TopLights", "TopLight");
-        Parts("Stickers", "Sticker");
-        Parts("Tyres", "Tyre");
-        Parts("Bumpers", "Bumper");
+        Parts(6);
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, spring, easeOutElastic }
-    public enum LoopType { none, pingPong }
+    public enum LoopType { pingPong }
 
     enum Kind { Move, Rotate, Scale }
 
