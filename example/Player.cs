@@ -25,7 +25,8 @@ public static class Player
         return Camera.main.WorldToScreenPoint(world);
     }
 
-    // False when no active object has that name.
+    // False when no active object has that name, or its point is off the screen: a finger only
+    // touches the screen.
     public static bool Press(string name)
     {
         GameObject o = GameObject.Find(name);
@@ -33,7 +34,12 @@ public static class Player
         {
             return false;
         }
-        Engine.Press(Screen(o.transform.position));
+        Vector3 point = Screen(o.transform.position);
+        if (point.x < 0 || point.x > UnityEngine.Screen.width || point.y < 0 || point.y > UnityEngine.Screen.height)
+        {
+            return false;
+        }
+        Engine.Press(point);
         Engine.Step(frame);
         return true;
     }

@@ -79,22 +79,34 @@ public static class Program
     {
         if (!found)
         {
-            Console.WriteLine("no " + name + " here");
+            Console.WriteLine(GameObject.Find(name) ? name + " is off screen" : "no " + name + " here");
         }
     }
 
     static void Show(string name)
     {
-        GameObject o = Engine.Objects.FirstOrDefault(g => g.name == name);
+        // The active one, as tap takes it; else the first hidden one.
+        GameObject o = GameObject.Find(name);
+        if (!o)
+        {
+            o = Engine.Objects.FirstOrDefault(g => g.name == name);
+        }
         if (!o)
         {
             Console.WriteLine("no " + name + " here");
             return;
         }
         tk2dButton button = o.GetComponent<tk2dButton>();
-        Console.WriteLine("{0}: {1}, position {2}, scale {3}{4}{5}", Path(o), o.activeInHierarchy ? "active" : "inactive",
-            o.transform.position, o.transform.localScale, Alpha(o) == null ? "" : ", alpha " + Alpha(o),
-            button ? (button.enabled ? ", tappable" : ", not tappable") : "");
+        Console.WriteLine("{0}: {1}, position {2}, scale {3}{4}{5}{6}", Path(o), o.activeInHierarchy ? "active" : "inactive",
+            o.transform.position, o.transform.localScale, Math.Abs(Angle(o)) < 0.005f ? "" : string.Format(", rotation {0:0.##}", Angle(o)),
+            Alpha(o) == null ? "" : ", alpha " + Alpha(o), button ? (button.enabled ? ", tappable" : ", not tappable") : "");
+    }
+
+    // The z angle on the screen: the object's own and its parents'.
+    static float Angle(GameObject o)
+    {
+        float angle = o.transform.localEulerAngles.z;
+        return o.transform.parent == null ? angle : angle + Angle(o.transform.parent.gameObject);
     }
 
     // After a load: what changed in the old scene until then, then the new scene as built.
