@@ -8,6 +8,7 @@ using UnityEngine;
 public class heaterCol : MonoBehaviour
 {
     float v;
+    bool done;
 	// Use this for initialization
 	void Start ()
     {
@@ -34,10 +35,10 @@ public class heaterCol : MonoBehaviour
                 v -= 0.15f * Time.deltaTime;
                 Col.transform.gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, v);
             }
-            else
+            else if (!done)
             {
-                // Contact can continue after alpha hits zero, so this branch may run on several
-                // frames before the panel is hidden.
+                // Contact can continue after alpha hits zero; only its first frame closes the panel.
+                done = true;
                 RepairTyreObj.next = true;
                 iTween.ScaleTo(GameObject.Find("TyreRepair"), iTween.Hash("x", 0f, "y", 0f, "speed", 2.5f, "delay", 0f, "easetype", iTween.EaseType.spring));
                 yield return new WaitForSeconds(0.5f);

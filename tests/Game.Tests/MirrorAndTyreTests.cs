@@ -67,6 +67,7 @@ public class MirrorAndTyreTests : SceneTest
         Heat(-1, 0, 8);
         Assert.True(Alpha("PPuncture") <= 0);
         Assert.False(Find("TyreRepair").activeSelf);
+        Assert.Equal(2, Find("ParSound").GetComponent<AudioSource>().plays);
         Player.Wait(3);
         Player.Tap("NextBtn");
         Assert.Equal("9FrontsLight", Application.loadedLevelName);
