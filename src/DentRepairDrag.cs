@@ -13,7 +13,7 @@ public class DentRepairDrag : MonoBehaviour {
 	float distance,DropsVal;
 	float soapVal,cleanerVal;
 	bool soapBool;
-	int a;
+	int posState;
 	public event System.Action ActionDownEvent;
 	public event System.Action ActionMoveEvent;
 	public event System.Action ActionUpEvent;
@@ -69,11 +69,11 @@ public class DentRepairDrag : MonoBehaviour {
 	        
 	        // z is forced to 0 to keep the tool on the sprite plane.
 	        gameObject.transform.position = new Vector3(curPosition.x,curPosition.y,0.0f);
-		if(a==0)
-		{cPos=transform.position;a=1;}
+		if(posState==0)
+		{cPos=transform.position;posState=1;}
 		if(cPos!=transform.position)
 		{
-			a=0;
+			posState=0;
 		}
 		if(transform.name=="Hammer")
 		{

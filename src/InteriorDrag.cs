@@ -25,7 +25,7 @@ public class InteriorDrag : MonoBehaviour
     float cleanerVal;
     float SoldVal;
     bool soapBool;
-    int a;
+    int posState;
     // Use this for initialization
     void Start()
     {
@@ -110,14 +110,14 @@ public class InteriorDrag : MonoBehaviour
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curscreenPoint) + offset;
         // z is fixed at 0 so the tool stays on the sprite plane.
         gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, -0);
-        if (a == 0)
+        if (posState == 0)
         {
             cPos = transform.position;
-            a = 1;
+            posState = 1;
         }
         if (cPos != transform.position)
         {
-            a = 0;
+            posState = 0;
         }
         if (gameObject.transform.name == "SoldGun")
         {

@@ -29,7 +29,7 @@ public class MirrorDrag : MonoBehaviour
     float cleanerVal;
     float SoldVal;
     bool soapBool;
-    int a;
+    int posState;
     void Start()
     {
         gunPos = new Vector3(0, -1.782f, 0); ;
@@ -86,14 +86,14 @@ public class MirrorDrag : MonoBehaviour
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         // z is forced to 0 so the part stays on the sprite plane.
         gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, 0);
-        if (a == 0)
+        if (posState == 0)
         {
             cPos = transform.position;
-            a = 1; 
+            posState = 1; 
         }
         if (cPos != transform.position)
         {
-            a = 0;
+            posState = 0;
         }
         // Snaps once the part is within 0.5 world units of its target.
         distance = Vector3.Distance(gameObject.transform.position, GameObject.Find("P" + gameObject.transform.name).transform.position);
