@@ -19,7 +19,7 @@ public class InteriorRepairObj : MonoBehaviour
     public static bool next;
     public static bool hammerCheck;
     public static bool needleCheck;
-    int h;
+    int dentIndex;
     int count;
     float val;
     float clipVal;
@@ -32,7 +32,7 @@ public class InteriorRepairObj : MonoBehaviour
 
     void Start()
     {
-        h = 0;
+        dentIndex = 0;
         val = 1;
         count = 0;
         clipVal = 1;
@@ -69,15 +69,15 @@ public class InteriorRepairObj : MonoBehaviour
             {
                 // At 0.2 per second one dent fades from 1 to 0 in 5 s.
                 val -= 0.2f * Time.deltaTime;
-                // h selects which dent fades; each finished fade moves to the next one, so "Dents"
-                // needs a child for every hammer use.
-                GameObject.Find("Dents").transform.GetChild(h).gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, val);
+                // dentIndex selects which dent fades; each finished fade moves to the next one, so
+                // "Dents" needs a child for every hammer use.
+                GameObject.Find("Dents").transform.GetChild(dentIndex).gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, val);
             }
             else
             {
                 hammerCheck = false;
                 val = 1;
-                h++;
+                dentIndex++;
             }
         }
         if (needleCheck)

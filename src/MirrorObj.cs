@@ -19,13 +19,13 @@ public class MirrorObj : MonoBehaviour
     public static bool next;
     public static bool hammerCheck, needleCheck;
 
-    int h, count;
+    int dentIndex, count;
     public int c = -1;
     float val, clipVal;
     bool interior;
     void Start()
     {
-        h = 0;
+        dentIndex = 0;
         val = 1;
         count = 0;
         clipVal = 1;

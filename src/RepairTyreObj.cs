@@ -14,13 +14,13 @@ public class RepairTyreObj : MonoBehaviour
     public static bool next;
     public static bool hammerCheck, needleCheck;
 
-    int h, count;
+    int dentIndex, count;
     public int c = -1;
     float val,clipVal;
     bool interior;
     void Start()
     {
-        h = 0;
+        dentIndex = 0;
         val = 1;
         count = 0;
         clipVal = 1;
@@ -51,20 +51,20 @@ public class RepairTyreObj : MonoBehaviour
             GameObject.Find("SteamSound").GetComponent<AudioSource>().Stop();
             GameObject.Find("TaskSounds").transform.GetChild(Random.Range(0, 4)).gameObject.GetComponent<AudioSource>().Play();
         }
-        // Fades dent h at 0.2 alpha per second, about five seconds, then moves on to the next dent
-        // and waits for the flag again.
+        // Fades the dent at dentIndex at 0.2 alpha per second, about five seconds, then moves on to
+        // the next dent and waits for the flag again.
         if (hammerCheck)
             {
                 if (val > 0)
                 {
                     val = val - 0.2f*Time.deltaTime;
-                    GameObject.Find("Dents").transform.GetChild(h).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, val);
+                    GameObject.Find("Dents").transform.GetChild(dentIndex).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, val);
                 }
                 else
                 {
                     hammerCheck = false;
                     val = 1;
-                    h++;
+                    dentIndex++;
             }
         }
             // Shrinks the clipped seat width from 1 to 0.3 at 0.07 per second, about ten seconds,
