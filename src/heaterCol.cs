@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class heaterCol : MonoBehaviour
 {
-    float v;
+    float punctureVal;
     bool done;
 	// Use this for initialization
 	void Start ()
     {
-        v = 1;
+        punctureVal = 1;
 	}
 	
 	// Update is called once per frame
@@ -29,11 +29,11 @@ public class heaterCol : MonoBehaviour
         
         if (Col.transform.name == "PPuncture")
         {
-            if (v > 0)
+            if (punctureVal > 0)
             {
                 // At 0.15 per second, alpha drops from 1 to 0 in about 6.7 s of contact.
-                v -= 0.15f * Time.deltaTime;
-                Col.transform.gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, v);
+                punctureVal -= 0.15f * Time.deltaTime;
+                Col.transform.gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, punctureVal);
             }
             else if (!done)
             {
