@@ -92,7 +92,7 @@ public class BumperObj : MonoBehaviour {
 			GameObject.Find("BumperBar").transform.GetChild(i).gameObject.GetComponent<tk2dButton>().enabled=true;
 		}
 	}
-	void Tyres_Reset()
+	void Bumpers_Reset()
 	{
 			// Hides every bumper so that only the one picked next stays visible.
 			for(int i=0;i<GameObject.Find("Bumpers").transform.childCount;i++)
@@ -105,7 +105,7 @@ public class BumperObj : MonoBehaviour {
 		GameObject.Find("FinalParticles").transform.GetChild(Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("TaskSounds").transform.GetChild(Random.Range(0,4)).gameObject.GetComponent<AudioSource>().Play();
-		Tyres_Reset();
+		Bumpers_Reset();
 		// i is 1-based: i = 1 shows child 0 and saves Bumper = 0. i = 0 throws.
 		GameObject.Find("Bumpers").transform.GetChild(i-1).gameObject.SetActive(true);
 		GameManager.Instance.Bumper=i-1;
