@@ -32,7 +32,7 @@ public class BumperObj : MonoBehaviour {
 		GameObject.Find("Tyres").transform.GetChild(GameManager.Instance.Tyre).gameObject.SetActive(true);
 		interior=true;
 		// CompCar runs on this object when the car reaches local x -0.06, after a 0.4 s delay.
-		iTween.MoveTo(GameObject.Find("Cars"), iTween.Hash("x",(-0.06f), "speed", 4f,"delay",.4f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "CompCar","oncompletetarget",gameObject));
+		iTween.MoveTo(GameObject.Find("Cars"), iTween.Hash("x",-0.06f, "speed", 4f,"delay",.4f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "CompCar","oncompletetarget",gameObject));
 	}
 
 	void CompCar()
@@ -52,7 +52,7 @@ public class BumperObj : MonoBehaviour {
 		{
 			next=false;
 
-			iTween.MoveTo(GameObject.Find("NextBtn"), iTween.Hash("x",(3.83f),"y",-1.05f, "speed", 6f,"Delay",0.2f, "islocal", true, "easetype", iTween.EaseType.spring));
+			iTween.MoveTo(GameObject.Find("NextBtn"), iTween.Hash("x",3.83f,"y",-1.05f, "speed", 6f,"Delay",0.2f, "islocal", true, "easetype", iTween.EaseType.spring));
 			GameObject.Find("FinalParticles").transform.GetChild(Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 
 			GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
@@ -77,14 +77,14 @@ public class BumperObj : MonoBehaviour {
 	}
 	IEnumerator BoardClick()
 	{
-		yield return new WaitForSeconds (1.0f/1000.0f);
+		yield return new WaitForSeconds (0.001f);
 
 		GameObject.Find("FinalParticles").transform.GetChild(Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find("ParSound").GetComponent<AudioSource>().Play();	GameObject.Find("Indicators").transform.GetChild(0).gameObject.SetActive(false);
 		// Disabling both the button and the collider stops the bar from being opened again.
 		Board.GetComponent<tk2dButton>().enabled=false;
 		Board.GetComponent<BoxCollider>().enabled=false;
-		iTween.MoveTo(GameObject.Find("BumperBar"), iTween.Hash("y",(-2.41f), "speed", 5f, "delay",0.0f, "islocal", true, "easetype", iTween.EaseType.spring, "oncomplete", "", "oncompletetarget", gameObject));
+		iTween.MoveTo(GameObject.Find("BumperBar"), iTween.Hash("y",-2.41f, "speed", 5f, "delay",0.0f, "islocal", true, "easetype", iTween.EaseType.spring, "oncomplete", "", "oncompletetarget", gameObject));
 		// Bar buttons become clickable 0.3 s after the bar starts sliding up.
 		yield return new WaitForSeconds (0.3f);
 		for(int i=0;i<GameObject.Find("BumperBar").transform.childCount;i++)
@@ -109,7 +109,7 @@ public class BumperObj : MonoBehaviour {
 		// i is 1-based: i = 1 shows child 0 and saves Bumper = 0. i = 0 throws.
 		GameObject.Find("Bumpers").transform.GetChild(i-1).gameObject.SetActive(true);
 		GameManager.Instance.Bumper=i-1;
-		iTween.MoveTo(GameObject.Find("BumperBar"), iTween.Hash("y",(-4.43f), "speed", 8f, "delay",0.0f, "islocal", true, "easetype", iTween.EaseType.spring, "oncomplete", "", "oncompletetarget", gameObject));	
+		iTween.MoveTo(GameObject.Find("BumperBar"), iTween.Hash("y",-4.43f, "speed", 8f, "delay",0.0f, "islocal", true, "easetype", iTween.EaseType.spring, "oncomplete", "", "oncompletetarget", gameObject));	
 		// The Next button and the effects appear in the next Update.
 		next=true;
 	}

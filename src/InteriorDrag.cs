@@ -109,7 +109,7 @@ public class InteriorDrag : MonoBehaviour
         Vector3 curscreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curscreenPoint) + offset;
         // z is fixed at 0 so the tool stays on the sprite plane.
-        gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, -0);
+        gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, 0);
         if (posState == 0)
         {
             cPos = transform.position;

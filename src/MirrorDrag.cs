@@ -32,7 +32,7 @@ public class MirrorDrag : MonoBehaviour
     int posState;
     void Start()
     {
-        gunPos = new Vector3(0, -1.782f, 0); ;
+        gunPos = new Vector3(0, -1.782f, 0);
         Pos = transform.localPosition;
         DropsVal = 0;
         SoldVal = 0;
